@@ -32,12 +32,12 @@ namespace Domain.ContabilidadeGerencial
                 if (_nome == value || string.Equals(_nome, value, System.StringComparison.Ordinal))
                     return;
 
-                // The field is assigned before ke runs, so anything ke reaches through this getter
+                // The field is assigned before KeyPropertyChanged runs, so anything it reaches through this getter
                 // sees the new name.
                 _nome = value;
-                // ke runs only after a real change, never on a repeated assignment of the same
+                // KeyPropertyChanged runs only after a real change, never on a repeated assignment of the same
                 // value.
-                ke(ij.Nome);
+                KeyPropertyChanged(PropertyChangedArgs.Nome);
             }
         }
 
@@ -46,11 +46,11 @@ namespace Domain.ContabilidadeGerencial
             get => _foraDoEstado;
             set
             {
-                // Assigning the current value returns early without calling ke. The other flag
+                // Assigning the current value returns early without calling KeyPropertyChanged. The other flag
                 // setters follow the same pattern.
                 if (_foraDoEstado == value) return;
                 _foraDoEstado = value;
-                ke(ij.ForaDoEstado);
+                KeyPropertyChanged(PropertyChangedArgs.ForaDoEstado);
             }
         }
 
@@ -61,7 +61,7 @@ namespace Domain.ContabilidadeGerencial
             {
                 if (_utilizavelEmNFSe == value) return;
                 _utilizavelEmNFSe = value;
-                ke(ij.UtilizavelEmNFSe);
+                KeyPropertyChanged(PropertyChangedArgs.UtilizavelEmNFSe);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Domain.ContabilidadeGerencial
             {
                 if (_utilizavelEmCTe == value) return;
                 _utilizavelEmCTe = value;
-                ke(ij.UtilizavelEmCTe);
+                KeyPropertyChanged(PropertyChangedArgs.UtilizavelEmCTe);
             }
         }
 
@@ -83,7 +83,7 @@ namespace Domain.ContabilidadeGerencial
             {
                 if (_creditoIcms == value) return;
                 _creditoIcms = value;
-                ke(ij.CreditoIcms);
+                KeyPropertyChanged(PropertyChangedArgs.CreditoIcms);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Domain.ContabilidadeGerencial
             {
                 if (_creditoIcmsST == value) return;
                 _creditoIcmsST = value;
-                ke(ij.CreditoIcmsST);
+                KeyPropertyChanged(PropertyChangedArgs.CreditoIcmsST);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Domain.ContabilidadeGerencial
             {
                 if (_creditoIpi == value) return;
                 _creditoIpi = value;
-                ke(ij.CreditoIpi);
+                KeyPropertyChanged(PropertyChangedArgs.CreditoIpi);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Domain.ContabilidadeGerencial
                     return;
 
                 _natureza = value;
-                ke(ij.Natureza);
+                KeyPropertyChanged(PropertyChangedArgs.Natureza);
             }
         }
 
@@ -128,7 +128,7 @@ namespace Domain.ContabilidadeGerencial
 
         /// <summary>
         /// Every field starts at its default: both strings null and all six flags false. The
-        /// constructor never calls ke.
+        /// constructor never calls KeyPropertyChanged.
         /// </summary>
         public CfopBO()
         {

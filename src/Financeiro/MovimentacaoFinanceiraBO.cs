@@ -10,6 +10,7 @@ using Domain.interfaces;
 using Domain.IRPF;
 using Domain.Vendas;
 using DataTransfer.DTO;
+using DataTransfer.DTO.LancamentoContabilDTO;
 
 namespace Domain.Financeiro
 {

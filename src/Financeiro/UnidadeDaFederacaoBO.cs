@@ -22,7 +22,7 @@ namespace Domain.Financeiro
                 if (!String.Equals(sigla, value, StringComparison.Ordinal))
                 {
                     sigla = value;
-                    GravarAlteracao(Campos.Sigla);
+                    KeyPropertyChanged(PropertyChangedArgs.Sigla);
                 }
             }
         }
@@ -35,7 +35,7 @@ namespace Domain.Financeiro
                 if (!String.Equals(nome, value, StringComparison.Ordinal))
                 {
                     nome = value;
-                    GravarAlteracao(Campos.Nome);
+                    KeyPropertyChanged(PropertyChangedArgs.Nome);
                 }
             }
         }

@@ -133,5 +133,10 @@ namespace Domain.entity
             if (propertyChanged != null)
                 propertyChanged(this, eventArgs);
         }
+
+        protected void RaisePropertyChanged(PropertyChangedEventArgs eventArgs)
+        {
+            OnPropertyChanged(eventArgs);
+        }
     }
 }

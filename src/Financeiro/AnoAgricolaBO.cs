@@ -1,0 +1,9 @@
+namespace Domain.Financeiro
+{
+    /// <summary>
+    /// A crop year.
+    /// </summary>
+    public class AnoAgricolaBO : BasicBO
+    {
+    }
+}

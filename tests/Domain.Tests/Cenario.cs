@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Constants.VO;
 using Domain.ContabilidadeGerencial;
 using Domain.Financeiro;
@@ -73,21 +74,22 @@ namespace Domain.Tests
         /// A saved movement with its saved entry: the bank on one side, the other account on the
         /// other.
         /// </summary>
-        public MovimentacaoFinanceiraBO NovaMovimentacao(string natureza, decimal valor, int idContaContabil, string origem = null)
+        public MovimentacaoFinanceiraBO NovaMovimentacao(string natureza, decimal valor, int idContaContabil, string origem = null, int idContaCorrente = 1)
         {
             var movimentacao = new MovimentacaoFinanceiraBO(Repositorio)
             {
                 Data = new DateTime(2026, 12, 14), DataVencimento = new DateTime(2026, 12, 14), Descricao = "MOVIMENTAÇÃO",
-                IdContaCorrente = 1, IdEmpresa = 1, Natureza = natureza, Origem = origem, Valor = valor
+                IdContaCorrente = idContaCorrente, IdEmpresa = 1, Natureza = natureza, Origem = origem, Valor = valor
             };
+            var idDoBanco = Dados.ContasCorrentes.Single(c => c.Id == idContaCorrente).IdContaContabil.Value;
             movimentacao.Salva(true);
             var lancamento = new LancamentoContabilBO
             {
                 Repositorio = Repositorio, DataReferencia = movimentacao.Data, Historico = movimentacao.Descricao, IdEmpresa = 1,
                 Origem = "MovimentacaoFinanceira", IdOrigem = movimentacao.Id, Valor = valor
             };
-            if (natureza == "ENTRADA") { lancamento.Debite(11, valor); lancamento.Credite(idContaContabil, valor); }
-            else { lancamento.Debite(idContaContabil, valor); lancamento.Credite(11, valor); }
+            if (natureza == "ENTRADA") { lancamento.Debite(idDoBanco, valor); lancamento.Credite(idContaContabil, valor); }
+            else { lancamento.Debite(idContaContabil, valor); lancamento.Credite(idDoBanco, valor); }
             Dados.SalvaLancamento(lancamento);
             Repositorio.SubmitChanges();
             return movimentacao;

@@ -50,9 +50,11 @@ namespace Stubs
 
         public void SalvaLancamento(LancamentoContabilBO lancamento) => Guarda(LancamentosContabeis, lancamento);
 
-        private static void Guarda<T>(List<T> lista, T objeto)
+        /// <summary>Stores the object, in place of the one held with the same Id.</summary>
+        private static void Guarda<T>(List<T> lista, T objeto) where T : BasicBO
         {
-            if (!lista.Contains(objeto)) lista.Add(objeto);
+            lista.RemoveAll(o => o == objeto || (o.Id != 0 && o.Id == objeto.Id));
+            lista.Add(objeto);
         }
 
         /// <summary>Fills in the movement's entry, as the application's loader does.</summary>

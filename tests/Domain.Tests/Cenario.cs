@@ -34,7 +34,7 @@ namespace Domain.Tests
             Dados.AnosAgricolas[2026] = new AnoAgricolaBO { Id = 5 };
         }
 
-        public TransferenciaEntreContasBO NovaTransferencia(TipoDeTransferenciaEntreContasVO tipo, int idContaDeOrigem, int idContaDeDestino) =>
+        public TransferenciaEntreContasBO NovaTransferencia(TipoDeTransferenciaEntreContasVO tipo, int idContaDeOrigem, int idContaDeDestino, decimal valor = 250m) =>
             new TransferenciaEntreContasBO
             {
                 Repositorio = Repositorio,
@@ -43,8 +43,15 @@ namespace Domain.Tests
                 IdContaDeOrigem = idContaDeOrigem,
                 IdContaDeDestino = idContaDeDestino,
                 NumeroDoDocumento = "DOC-1",
-                Valor = 250m
+                Valor = valor
             };
+
+        public TransferenciaEntreContasBO Transferida(TipoDeTransferenciaEntreContasVO tipo, int idContaDeOrigem, int idContaDeDestino, decimal valor = 250m)
+        {
+            var transferencia = NovaTransferencia(tipo, idContaDeOrigem, idContaDeDestino, valor);
+            transferencia.Transfere();
+            return Salva(transferencia);
+        }
 
         /// <summary>
         /// Saves what Transfere built and submits, as the application does.

@@ -109,11 +109,7 @@ namespace Domain.Tests
             cenario.Dados.LancamentosContabeis.Last().IdOrigem = 80;
             cenario.Dados.PagamentosDeTitulos.Add(new PagamentoDeTituloBO { IdContaAPagar = 90, IdFornecedor = 9, IdMovimentacaoFinanceira = Compra(500m, 40, "Contas a pagar").Id, ValorPrincipal = 500m });
             cenario.Dados.DebitosDeContasAPagar.Add(new DebitoDeContaAPagarDTO { IdContaAPagar = 90, IdContaContabil = 45, Valor = 500m, NumeroDocumento = "NF-3" });
-            var transferencia = cenario.NovaTransferencia(TipoDeTransferenciaEntreContasVO.PagamentoDeCartao, 1, 2);
-            transferencia.Valor = 600m;
-            transferencia.Transfere();
-            cenario.Salva(transferencia);
-            return (cenario, transferencia);
+            return (cenario, cenario.Transferida(TipoDeTransferenciaEntreContasVO.PagamentoDeCartao, 1, 2, 600m));
         }
 
         [Fact]

@@ -109,9 +109,7 @@ namespace Domain.Tests
         public void AtualizaRefazMovimentacoesELancamentosMantendoSituacaoEDocumentoBancarioDoDTO()
         {
             var cenario = new Cenario();
-            var salva = cenario.NovaTransferencia(TipoDeTransferenciaEntreContasVO.TransferenciaMesmaEmpresa, 1, 2);
-            salva.Transfere();
-            cenario.Salva(salva);
+            var salva = cenario.Transferida(TipoDeTransferenciaEntreContasVO.TransferenciaMesmaEmpresa, 1, 2);
             var transferencia = cenario.Carrega(salva.Id);
 
             transferencia.Atualiza(new TransferenciaEntreContasDTO
@@ -138,15 +136,13 @@ namespace Domain.Tests
         public void AlteraDataSalvaTransferenciaEMovimentacoesEMoveOsLancamentos()
         {
             var cenario = new Cenario();
-            var salva = cenario.NovaTransferencia(TipoDeTransferenciaEntreContasVO.TransferenciaMesmaEmpresa, 1, 2);
-            salva.Transfere();
-            cenario.Salva(salva);
+            var salva = cenario.Transferida(TipoDeTransferenciaEntreContasVO.TransferenciaMesmaEmpresa, 1, 2);
             var transferencia = cenario.Carrega(salva.Id);
             var novaData = new DateTime(2026, 12, 28);
 
             transferencia.AlteraData(novaData);
 
-            Assert.Contains(transferencia, cenario.Dados.TransferenciasEntreContas);
+            Assert.Same(transferencia, cenario.Dados.TransferenciasEntreContas.Single());
             Assert.Equal(novaData, transferencia.Data);
             Assert.All(cenario.Dados.MovimentacoesFinanceiras, m => Assert.Equal(novaData, m.Data));
             Assert.All(cenario.Dados.LancamentosContabeis, l => Assert.Equal(novaData, l.DataReferencia));

@@ -42,6 +42,12 @@ namespace Domain.Tests
             Assert.Equal(new[] { 25m, 25m, 50m }, lancamento.Debitos.Select(p => p.ValorDebito.Value));
             Assert.Equal(new[] { 33.34m, 33.33m, 33.33m }, lancamento.Creditos.Select(p => p.ValorCredito.Value));
             lancamento.Valida();
+
+            var somaZero = new LancamentoContabilBO { Valor = 100m };
+            somaZero.Debite(1, 5m);
+            somaZero.Debite(2, -5m);
+            somaZero.RecalculaDebitos();
+            Assert.Equal(new decimal?[] { 100m, 0m }, somaZero.Partidas.Select(p => p.ValorDebito));
         }
     }
 }

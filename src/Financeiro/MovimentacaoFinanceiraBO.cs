@@ -70,8 +70,9 @@ namespace Domain.Financeiro
             {
                 if (idContaCorrente == value) return;
                 idContaCorrente = value;
-                // ContaCorrente is raised for bindings, but the cached account object is not
-                // cleared here.
+                // The cached account belongs to the old Id, so it is cleared and loaded again on
+                // the next read.
+                contaCorrente = null;
                 KeyPropertyChanged(PropertyChangedArgs.ContaCorrente);
                 KeyPropertyChanged(PropertyChangedArgs.IdContaCorrente);
             }
@@ -910,7 +911,7 @@ namespace Domain.Financeiro
                         IdImovelRural = credito.IdImovelRural,
                         IdLancamentoProvisao = credito.IdLancamento,
                         IdPartidaProvisao = credito.IdPartida,
-                        ValorCredito = decimal.Round(credito.Valor / valorTotalDoPrincipal * (recebimento.ValorPrincipal * recebimento.CoeficienteDeRetencao), 2) + descontoDoRecebimento
+                        ValorCredito = decimal.Round(credito.Valor / valorTotalDoPrincipal * (recebimento.ValorPrincipal * recebimento.CoeficienteDeRetencao + descontoDoRecebimento), 2)
                     };
                         
                     lancamento.AdicionaPartida(partidaIRPF);    

@@ -78,7 +78,8 @@ namespace Domain.Tests
             lancamento.Partidas[1].IdClienteFornecedor = 7;
             cenario.Dados.RecebimentosDeTitulos.Add((movimentacao.Id, new RecebimentoDeTituloBO { IdContaAReceber = 60, ValorPrincipal = 2000m, CoeficienteDeRetencao = 1m }));
             cenario.Dados.ContasAReceber.Add(new ContaAReceberBO { Id = 60, IdCliente = 7, IdFatura = 70, ValorPrincipal = 10000m });
-            cenario.Dados.CreditosDeContasAReceber.Add(new CreditoDeContaAReceberDTO { IdContaAReceber = 60, IdContaContabil = 43, Valor = 10000m, IdImovelRural = 3, NumeroDocumento = "NF-9" });
+            cenario.Dados.CreditosDeContasAReceber.Add(new CreditoDeContaAReceberDTO { IdContaAReceber = 60, IdContaContabil = 43, Valor = 6000m, IdImovelRural = 3, NumeroDocumento = "NF-9" });
+            cenario.Dados.CreditosDeContasAReceber.Add(new CreditoDeContaAReceberDTO { IdContaAReceber = 60, IdContaContabil = 41, Valor = 4000m, NumeroDocumento = "NF-9" });
             cenario.Dados.Faturas.Add(new FaturaBO { Id = 70, ValorDescontoComercial = 500m, ValorTotalLiquido = 10000m });
             var lancamentoDaFatura = new LancamentoContabilBO { Origem = "Fatura", IdOrigem = 70, Valor = 10500m };
             lancamentoDaFatura.Debite(44, 500m);
@@ -87,7 +88,7 @@ namespace Domain.Tests
 
             var irpf = movimentacao.ContabilizaIRPF(lancamento);
 
-            Assert.Equal(new[] { "C 1043 2100 7/3", "D 1011 1980", "D 1044 100 /3", "D 1045 20 7/3" }, Linhas(irpf));
+            Assert.Equal(new[] { "C 1043 1260 7/3", "C 1041 840 7", "D 1011 1980", "D 1044 100 /3", "D 1045 20 7/3" }, Linhas(irpf));
             Assert.Equal(2100m, irpf.Valor);
             Assert.Equal("NF-9", irpf.NumeroDocumento);
         }

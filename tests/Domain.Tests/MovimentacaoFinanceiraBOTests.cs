@@ -70,6 +70,7 @@ namespace Domain.Tests
             var saida = cenario.NovaMovimentacao("SAIDA", 60m, 40, "Contas a pagar");
             var pagamento = new PagamentoDeTituloBO { IdContaCorrente = 1, IdMovimentacaoFinanceira = saida.Id };
             cenario.Dados.PagamentosDeTitulos.Add(pagamento);
+            Assert.Equal(11, entrada.ContaCorrente.IdContaContabil);
 
             var resultadoDaEntrada = entrada.MoveParaOutraContaCorrente(2);
             var resultadoDaSaida = saida.MoveParaOutraContaCorrente(2);

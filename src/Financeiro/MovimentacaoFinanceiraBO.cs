@@ -772,9 +772,9 @@ namespace Domain.Financeiro
             }
             else if (lancamentoContabil.Debitos.Any(d => d.IdClienteFornecedor != null && d.IdClienteFornecedor > 0))
             {
-                var creditosDeIRPF = lancamentoContabil.Debitos.Where(d => d.IdClienteFornecedor != null && d.IdClienteFornecedor > 0).ToList();
+                var debitosDeFornecedores = lancamentoContabil.Debitos.Where(d => d.IdClienteFornecedor != null && d.IdClienteFornecedor > 0).ToList();
                 
-                foreach (var debitoDoFornecedor in creditosDeIRPF)
+                foreach (var debitoDoFornecedor in debitosDeFornecedores)
                 {
                     var partidaIRPF = new LancamentoIRPFBO.Partida
                     {
@@ -794,11 +794,11 @@ namespace Domain.Financeiro
             // Copies the lines of this entry that are neither on the bank account's ledger account
             // nor tied to a partner, such as retentions or fees. They fall back to the property of
             // the largest debit when they have none.
-            var partidasContaCorrente = lancamentoContabil.Partidas.Where(p => p.IdContaContabil != ContaCorrente.IdContaContabil && p.IdClienteFornecedor.GetValueOrDefault() == 0).ToList();
+            var partidasForaDaContaCorrente = lancamentoContabil.Partidas.Where(p => p.IdContaContabil != ContaCorrente.IdContaContabil && p.IdClienteFornecedor.GetValueOrDefault() == 0).ToList();
                 
-            if (partidasContaCorrente.Any())
+            if (partidasForaDaContaCorrente.Any())
             {
-                foreach (var partida in partidasContaCorrente)
+                foreach (var partida in partidasForaDaContaCorrente)
                 {
                     var partidaRetencaoIRPF = new LancamentoIRPFBO.Partida
                     {
@@ -819,7 +819,7 @@ namespace Domain.Financeiro
             // null and the next statement throws, which ContabilizaIRPF turns into a null result.
             var credito = lancamentoContabil.Creditos.FirstOrDefault(c => c.ValorCredito.HasValue && c.ValorCredito.Value == Valor);
             
-            var partidaIRPF1 = new LancamentoIRPFBO.Partida
+            var creditoIRPF = new LancamentoIRPFBO.Partida
             {
                 IdContaIRPF = credito.ContaContabil.IdContaIRPF.Value,
                 IdImovelRural = credito.IdImovelRural ?? imovelPadrao,
@@ -828,7 +828,7 @@ namespace Domain.Financeiro
                 ValorCredito = credito.ValorCredito
             };
             
-            lancamento.AdicionaPartida(partidaIRPF1);
+            lancamento.AdicionaPartida(creditoIRPF);
             lancamento.AjustaCreditos(lancamento.Valor);
             lancamento.AjustaDebitos(lancamento.Valor);
             lancamento.RemovePartidasZeradas();
@@ -842,8 +842,8 @@ namespace Domain.Financeiro
             var recebimentos = repositorio.RecebimentosDeTitulos.ListaRecebimentosDaMovimentacao(Id);
             var idsDeContaAReceber = recebimentos.Select(p => p.IdContaAReceber).Distinct().ToList();
             var creditos = repositorio.CreditosDeContasAReceber.ListaCreditosDeContasAReceber(idsDeContaAReceber);
-            var creditosPorContaAReceber = creditos.ToList().ToLookup(p => p.IdContaAReceber);
-            var imposto = creditos.OrderByDescending(c => c.Valor).FirstOrDefault(c => c.IdImovelRural.HasValue)?.IdImovelRural;
+            var creditosPorContaAReceber = creditos.ToLookup(p => p.IdContaAReceber);
+            var imovelPadrao = creditos.OrderByDescending(c => c.Valor).FirstOrDefault(c => c.IdImovelRural.HasValue)?.IdImovelRural;
             
             repositorio.Associa(recebimentos);
             repositorio.ContasAReceber.CarregaPool(idsDeContaAReceber);
@@ -950,17 +950,17 @@ namespace Domain.Financeiro
             
             // The bank-side debit is the first debit exactly equal to Valor. If none matches, this
             // is null and the lookup below throws.
-            var debitoDaRetencao = lancamentoContabil.Debitos.FirstOrDefault(c => c.ValorDebito.HasValue && c.ValorDebito.Value == Valor);
+            var debitoDaContaCorrente = lancamentoContabil.Debitos.FirstOrDefault(c => c.ValorDebito.HasValue && c.ValorDebito.Value == Valor);
             
-            contaContabil = repositorio.ContasContabeis.ConsultaConta(debitoDaRetencao.IdContaContabil);
+            contaContabil = repositorio.ContasContabeis.ConsultaConta(debitoDaContaCorrente.IdContaContabil);
                 
             var debitoIRPF = new LancamentoIRPFBO.Partida
             {
                 IdContaIRPF = contaContabil.IdContaIRPF.Value,
-                IdImovelRural = debitoDaRetencao.IdImovelRural,
+                IdImovelRural = debitoDaContaCorrente.IdImovelRural,
                 IdLancamentoProvisao = lancamentoContabil.Id,
-                IdPartidaProvisao = debitoDaRetencao.Id,
-                ValorDebito = debitoDaRetencao.ValorDebito
+                IdPartidaProvisao = debitoDaContaCorrente.Id,
+                ValorDebito = debitoDaContaCorrente.ValorDebito
             };
                     
             lancamento.AdicionaPartida(debitoIRPF); 
@@ -982,23 +982,23 @@ namespace Domain.Financeiro
                 // Finds the discount line on the invoice's own entry by matching the debit amount
                 // to the invoice's commercial discount. An invoice with no such line or no IRPF
                 // account adds no discount debit.
-                var credito = fatura.LancamentoContabil.Debitos.FirstOrDefault(d => d.ValorDebito == fatura.ValorDescontoComercial);
+                var debitoDoDesconto = fatura.LancamentoContabil.Debitos.FirstOrDefault(d => d.ValorDebito == fatura.ValorDescontoComercial);
 
-                if (credito == null || !credito.ContaContabil.IdContaIRPF.HasValue)
+                if (debitoDoDesconto == null || !debitoDoDesconto.ContaContabil.IdContaIRPF.HasValue)
                 {
                     continue;
                 }
                 
-                var partidaIRPF1 = new LancamentoIRPFBO.Partida
+                var descontoIRPF = new LancamentoIRPFBO.Partida
                 {
-                    IdContaIRPF = credito.ContaContabil.IdContaIRPF.Value,
-                    IdImovelRural = credito.IdImovelRural ?? imposto,
+                    IdContaIRPF = debitoDoDesconto.ContaContabil.IdContaIRPF.Value,
+                    IdImovelRural = debitoDoDesconto.IdImovelRural ?? imovelPadrao,
                     IdLancamentoProvisao = lancamentoContabil.Id,
-                    IdPartidaProvisao = credito.Id,
+                    IdPartidaProvisao = debitoDoDesconto.Id,
                     ValorDebito = desconto.Value
                 };
             
-                lancamento.AdicionaPartida(partidaIRPF1);
+                lancamento.AdicionaPartida(descontoIRPF);
             }
            
             var retencoesDasFaturas = repositorio.Faturas.ListaRetencoesDeMovimentacaoFinanceira(Id).ToLookup(r => r.IdFatura);
@@ -1198,13 +1198,13 @@ namespace Domain.Financeiro
             // Copies only the leftover lines of this entry, such as fees or interest. It skips the
             // line equal to the entry total, lines tied to a partner, and the bank credit equal to
             // Valor, since the loops above already cover those.
-            foreach (var debito in lancamentoContabil.Partidas)
+            foreach (var partida in lancamentoContabil.Partidas)
             {
-                if (debito.ValorDebito == lancamentoContabil.Valor) continue;
-                if (debito.IdClienteFornecedor != null && debito.IdClienteFornecedor != 0) continue;
-                if (debito.ValorCredito.HasValue && debito.ValorCredito.Value == Valor) continue;
+                if (partida.ValorDebito == lancamentoContabil.Valor) continue;
+                if (partida.IdClienteFornecedor != null && partida.IdClienteFornecedor != 0) continue;
+                if (partida.ValorCredito.HasValue && partida.ValorCredito.Value == Valor) continue;
 
-                var contaContabil = repositorio.ContasContabeis.ConsultaConta(debito.IdContaContabil);
+                var contaContabil = repositorio.ContasContabeis.ConsultaConta(partida.IdContaContabil);
             
                 var partidaIRPF = new LancamentoIRPFBO.Partida
                 {
@@ -1212,9 +1212,9 @@ namespace Domain.Financeiro
                     IdContaIRPF = contaContabil.IdContaIRPF.Value,
                     IdImovelRural = imovelPadrao,
                     IdLancamentoProvisao = lancamentoContabil.Id,
-                    IdPartidaProvisao = debito.Id,
-                    ValorDebito = debito.ValorDebito,
-                    ValorCredito = debito.ValorCredito
+                    IdPartidaProvisao = partida.Id,
+                    ValorDebito = partida.ValorDebito,
+                    ValorCredito = partida.ValorCredito
                 };
                     
                 lancamento.AdicionaPartida(partidaIRPF);
@@ -1225,11 +1225,11 @@ namespace Domain.Financeiro
             // a null result.
             var credito = lancamentoContabil.Creditos.FirstOrDefault(c => c.ValorCredito.HasValue && c.ValorCredito.Value == Valor);
                 
-            var contaContabil1 = repositorio.ContasContabeis.ConsultaConta(credito.IdContaContabil);
+            var contaContabilDoCredito = repositorio.ContasContabeis.ConsultaConta(credito.IdContaContabil);
                 
             var creditoIRPF = new LancamentoIRPFBO.Partida
             {
-                IdContaIRPF = contaContabil1.IdContaIRPF.Value,
+                IdContaIRPF = contaContabilDoCredito.IdContaIRPF.Value,
                 IdImovelRural = credito.IdImovelRural,
                 IdLancamentoProvisao = lancamentoContabil.Id,
                 IdPartidaProvisao = credito.Id,

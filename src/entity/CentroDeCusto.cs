@@ -98,11 +98,9 @@ namespace Domain.entity {
             // empty DTO until it is assigned again.
             set {
                 if ((object.Equals(this.idUnidade, value) == false)) {
-                    if ((this.idUnidade != value)) {
-                        this.idUnidade = value;
-                        this.RaisePropertyChanged(global::Domain.entity.EntityProperty.IdUnidade);
-                        this.unidade = null;
-                    }
+                    this.idUnidade = value;
+                    this.RaisePropertyChanged(global::Domain.entity.EntityProperty.IdUnidade);
+                    this.unidade = null;
                 }
             }
         }
@@ -462,9 +460,9 @@ namespace Domain.entity {
         /// and IdEmpresa are not copied, so the clone starts with defaults for them.
         /// </summary>
         public CentroDeCusto Clona() {
-            var temp = new CentroDeCusto();
-            Copia(this, temp);
-            return temp;
+            var retorno = new CentroDeCusto();
+            Copia(this, retorno);
+            return retorno;
         }
         /// <summary>
         /// Assigns through the setters, so the destination raises notifications for every value

@@ -280,20 +280,20 @@ namespace Domain.entity
     public string UnidadeDeArea { get; set; }
     public string CaptionDoLocalDeOrigem {
       get {
-        var lc = "";
+        var caption = "";
         // The comparison is exact and case-sensitive, including the accent. Any other origin type,
         // or null, builds the field caption instead.
-        if (TipoDeOrigem == "ARMAZÉM") lc = NomeDoLocalDeOrigem;
+        if (TipoDeOrigem == "ARMAZÉM") caption = NomeDoLocalDeOrigem;
         else {
           // Example: plot "T01", crop "SOJA", no variety, area 12.5 and unit "ha" give "T01 - SOJA
           // - 12.5 ha". The exact number text depends on Formatted().
-          lc += CodigoDoTalhao;
-          lc += " - " + NomeDaCultura;
-          lc += NomeDaVariedade == null ? "" : " - " + NomeDaVariedade;
-          lc += " - " + AreaDaLavoura.Formatted();
-          lc += " " + UnidadeDeArea;
+          caption += CodigoDoTalhao;
+          caption += " - " + NomeDaCultura;
+          caption += NomeDaVariedade == null ? "" : " - " + NomeDaVariedade;
+          caption += " - " + AreaDaLavoura.Formatted();
+          caption += " " + UnidadeDeArea;
         }
-        return lc;
+        return caption;
       }
     }
     public string NomeDoLocalDeOrigem { get; set; }
@@ -307,13 +307,13 @@ namespace Domain.entity
     public decimal DiferencaPesosLiquidosFinais { get { return PesoLiquidoFinalOrigem == 0 ? 0 : PesoLiquidoFinalDestino - PesoLiquidoFinalOrigem; } }
     public string NumeroESerieDoConhecimento {
       get {
-        var ns = string.Empty;
-        if (!string.IsNullOrEmpty(NumeroDoConhecimento)) ns = NumeroDoConhecimento;
+        var numeroESerie = string.Empty;
+        if (!string.IsNullOrEmpty(NumeroDoConhecimento)) numeroESerie = NumeroDoConhecimento;
         // The slash is added only when both number and series are present. "123" and "1" give
         // "123/1", a series alone gives "1", and neither gives an empty string.
-        if (!string.IsNullOrEmpty(ns) && !string.IsNullOrEmpty(SerieDoConhecimento)) ns += "/";
-        if (!string.IsNullOrEmpty(SerieDoConhecimento)) ns += SerieDoConhecimento;
-        return ns;
+        if (!string.IsNullOrEmpty(numeroESerie) && !string.IsNullOrEmpty(SerieDoConhecimento)) numeroESerie += "/";
+        if (!string.IsNullOrEmpty(SerieDoConhecimento)) numeroESerie += SerieDoConhecimento;
+        return numeroESerie;
       }
     }
     public string CaptionDoContrato { get; set; }
